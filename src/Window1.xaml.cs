@@ -20,6 +20,7 @@ namespace CameraDownloader
 
 		bool picsDone = false;
 		bool moviesDone = false;
+		readonly object doneLock = new object();
 
 		public Window1()
 		{
@@ -78,7 +79,10 @@ namespace CameraDownloader
 					CompleteDownload();
 				}
 				else
+				{
 					picsDone = true;
+					CompleteDownload();
+				}
 			};
 			ThreadStart movieThreadStart = delegate
 			{
@@ -94,7 +98,10 @@ namespace CameraDownloader
 					CompleteDownload();
 				}
 				else
+				{
 					moviesDone = true;
+					CompleteDownload();
+				}
 			};
 
 			okBtn.IsEnabled = false;
@@ -124,17 +131,17 @@ namespace CameraDownloader
 				int ind = file.LastIndexOf('\\') + 1;
 				string filename = file.Substring(ind, file.Length - ind);
 
-				//Get output path for file
-				string path = Path.Combine(picturesPath, File.GetCreationTime(file).ToString("yyyy-MM-dd"));
-				if (!string.IsNullOrEmpty(metadata))
-					path += string.Format(" - {0}", metadata);
-
-				//Make sure directory exists, make if necessary
-				if (!Directory.Exists(path))
-					Directory.CreateDirectory(path);
-
 				try
 				{
+					//Get output path for file
+					string path = Path.Combine(picturesPath, File.GetCreationTime(file).ToString("yyyy-MM-dd"));
+					if (!string.IsNullOrEmpty(metadata))
+						path += string.Format(" - {0}", metadata);
+
+					//Make sure directory exists, make if necessary
+					if (!Directory.Exists(path))
+						Directory.CreateDirectory(path);
+
 					string outFile = System.IO.Path.Combine(path, filename);
 					// An existing file is replaced only when overwrite is set; otherwise the card
 					// file stays in place and is still counted.
@@ -149,10 +156,11 @@ namespace CameraDownloader
 							File.Copy(file, outFile);
 					}
 				}
-				catch (IOException ex)
+				catch (Exception ex)
 				{
-					// The worker thread cannot show UI directly, so the error box is marshalled to
-					// the window's dispatcher.
+					// Any error (a full disk, a write-protected card, a denied folder) is shown and the
+					// next file taken, so it does not end the program. The worker thread cannot show UI
+					// directly, so the error box is marshalled to the window's dispatcher.
 					Dispatcher.Invoke(System.Windows.Threading.DispatcherPriority.Normal, new Action(delegate
 					{
 						MessageBox.Show(ex.Message, "Download Error", MessageBoxButton.OK, MessageBoxImage.Error);
@@ -168,7 +176,17 @@ namespace CameraDownloader
 		{
 			foreach (string item in files)
 			{
-				File.Delete(item);
+				try
+				{
+					File.Delete(item);
+				}
+				catch (Exception ex)
+				{
+					Dispatcher.Invoke(System.Windows.Threading.DispatcherPriority.Normal, new Action(delegate
+					{
+						MessageBox.Show(ex.Message, "Download Error", MessageBoxButton.OK, MessageBoxImage.Error);
+					}));
+				}
 				UpdateProgress();
 			}
 		}
@@ -187,8 +205,8 @@ namespace CameraDownloader
 		{
 			Forms.FolderBrowserDialog fbd = new Forms.FolderBrowserDialog();
 			fbd.RootFolder = Environment.SpecialFolder.MyPictures;
-			fbd.ShowDialog();
-			folderBox.Text = fbd.SelectedPath;
+			if (fbd.ShowDialog() == Forms.DialogResult.OK)
+				folderBox.Text = fbd.SelectedPath;
 		}
 
 		private void galleryBtn_Click(object sender, RoutedEventArgs e)
@@ -202,15 +220,22 @@ namespace CameraDownloader
 
 		void CompleteDownload()
 		{
-			if (picsDone && moviesDone)
-				this.Dispatcher.Invoke(System.Windows.Threading.DispatcherPriority.Send, new Action(delegate
-				{
-					okBtn.Visibility = System.Windows.Visibility.Hidden;
-					galleryBtn.Visibility = System.Windows.Visibility.Visible;
-					galleryBtn.IsEnabled = true;
+			// Both threads may finish at once: only the first to see both flags set clears them and
+			// shows the message.
+			lock (doneLock)
+			{
+				if (!(picsDone && moviesDone))
+					return;
+				picsDone = moviesDone = false;
+			}
+			this.Dispatcher.Invoke(System.Windows.Threading.DispatcherPriority.Send, new Action(delegate
+			{
+				okBtn.Visibility = System.Windows.Visibility.Hidden;
+				galleryBtn.Visibility = System.Windows.Visibility.Visible;
+				galleryBtn.IsEnabled = true;
 
-					MessageBox.Show("Done", "Download Complete", MessageBoxButton.OK, MessageBoxImage.Information);
-				}));
+				MessageBox.Show("Done", "Download Complete", MessageBoxButton.OK, MessageBoxImage.Information);
+			}));
 		}
 	}
 }
