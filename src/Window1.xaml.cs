@@ -142,7 +142,7 @@ namespace CameraDownloader
 					if (!Directory.Exists(path))
 						Directory.CreateDirectory(path);
 
-					string outFile = System.IO.Path.Combine(path, filename);
+					string outFile = Path.Combine(path, filename);
 					// An existing file is replaced only when overwrite is set; otherwise the card
 					// file stays in place and is still counted.
 					if (File.Exists(outFile) && overwrite == true)
@@ -230,8 +230,8 @@ namespace CameraDownloader
 			}
 			this.Dispatcher.Invoke(System.Windows.Threading.DispatcherPriority.Send, new Action(delegate
 			{
-				okBtn.Visibility = System.Windows.Visibility.Hidden;
-				galleryBtn.Visibility = System.Windows.Visibility.Visible;
+				okBtn.Visibility = Visibility.Hidden;
+				galleryBtn.Visibility = Visibility.Visible;
 				galleryBtn.IsEnabled = true;
 
 				MessageBox.Show("Done", "Download Complete", MessageBoxButton.OK, MessageBoxImage.Information);
